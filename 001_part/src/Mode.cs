@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// Direction of a counter.
+/// </summary>
+[System.Serializable]
+public enum Mode {
+	increment,
+	decrease
+}

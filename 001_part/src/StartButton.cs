@@ -1,0 +1,23 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Plays a click sound and loads the configured scene.
+/// </summary>
+[System.Serializable]
+public class StartButton: MonoBehaviour {
+
+	public string scene;
+	public AudioClip ButtonAudioName;
+	private AudioSource audioSource;
+
+	public virtual  void  Start (){
+		audioSource = ((AudioSource)(this.transform.gameObject.AddComponent("AudioSource")));
+		audioSource.clip = ButtonAudioName;
+	}
+	
+	public virtual  void  OnMouseDown (){
+		audioSource.Play();
+		Application.LoadLevel(scene);
+	}
+}
