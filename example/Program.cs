@@ -27,7 +27,8 @@ public static class Program {
 				else PlayerLoop.Click(target.transform.position);
 				break;
 			case "wait":
-				for (float t = 0; t < float.Parse(argument, CultureInfo.InvariantCulture); t += Time.deltaTime) PlayerLoop.Step();
+				int frames = (int) Math.Ceiling(double.Parse(argument, CultureInfo.InvariantCulture) / Time.deltaTime - 0.001);
+				for (int i = 0; i < frames; i++) PlayerLoop.Step();
 				break;
 			case "load":
 				Application.LoadLevel(argument);

@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class FlareControl : MonoBehaviour {
 
-	public float frequency = 4f; //Accensioni e spegnimenti al secondo
+	public float frequency = 5f; //Accensioni e spegnimenti al secondo
 
 	bool b_isStrobing;
 
