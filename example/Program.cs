@@ -46,7 +46,7 @@ public static class Program {
 	}
 
 	// The loaded scene, then a line for each active object and what it shows.
-	public static string Show ()
+	static string Show ()
 	{
 		StringBuilder text = new StringBuilder("Scene " + Application.loadedLevelName + " at " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s\n");
 		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
