@@ -21,9 +21,8 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			Transform root = obj is GameObject ? ((GameObject)obj).transform : ((Component)obj).transform;
-			while (root.parent != null) root = root.parent;
-			root.gameObject.b_kept = true;
+			Transform transform = obj is GameObject ? ((GameObject)obj).transform : ((Component)obj).transform;
+			transform.root.gameObject.b_kept = true;
 		}
 
 		public static Object[] FindObjectsOfType(Type type)
@@ -150,6 +149,8 @@ namespace UnityEngine
 				if (value != null) value.children.Add(this);
 			}
 		}
+
+		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}

@@ -96,11 +96,7 @@ namespace UnityEngine
 				return;
 			}
 			foreach (GameObject go in objects.ToArray())
-			{
-				Transform root = go.transform;
-				while (root.parent != null) root = root.parent;
-				if (!root.gameObject.b_kept) DestroyNow(go);
-			}
+				if (!go.transform.root.gameObject.b_kept) DestroyNow(go);
 			Application.loadedLevelName = name;
 			sceneBuilders[name]();
 		}
