@@ -208,10 +208,10 @@ public static class Scenes {
 		audioPlane.audioPlane.SetActive(false);
 		audioPlane.planeBlack = Make("PlaneBlack", 512, 384, 1024, "Black");
 
-		GameObject snowObject = Make("SnowFlake", 512, 740, 80, null, true);
+		GameObject snowObject = Make("SnowFlake", 512, 800, 80, null, true);
 		Snowflake snowflake = (Snowflake) snowObject.AddComponent(typeof(Snowflake));
 		snowflake.velocity = 150;
-		snowflake.snowFlakes = Make("SnowFlakes", 512, 740, 80, "SnowFlakes", false, snowObject);
+		snowflake.snowFlakes = Make("SnowFlakes", 512, 800, 80, "SnowFlakes", false, snowObject);
 		snowflake.snowFlakes.SetActive(false);
 		snowflake.snowFlakesPlane = Make("SnowFlakePlane", 512, 384, 600, "SnowFlakePlane");
 		snowflake.snowFlakesPlane.SetActive(false);

@@ -173,13 +173,19 @@ public class JobTests : GameTest {
 		WaitUntilRest((int) Field(settings, "snowFlakeBonus") - 1);
 		GameObject falling = GameObject.Find("SnowFlakes");
 		Assert.True(falling.renderer.isVisible);
-		Assert.True(GameObject.Find("SnowFlake").transform.position.y < 740);
+		Assert.True(GameObject.Find("SnowFlake").transform.position.y < 768);
 		Run("click SnowFlake");
 		Assert.Null(GameObject.Find("SnowFlakes"));
 		Assert.NotNull(GameObject.Find("SnowFlakePlane"));
 		Assert.Contains("Audio: SnowFlake plays snowflake", log.ToString());
 		Run("wait 3.5");
 		Assert.Null(GameObject.Find("SnowFlakePlane"));
+
+		// A 30-minute game whose length has no freeze setting has no time for the bonus.
+		PlayerLoop.LoadFirstScene();
+		settings.frozenRandomSetting[1].timeElementInSec = 2100;
+		StartGame("ThreePlayers", 2);
+		Assert.False((bool) Field(settings, "b_isBonusInGame"));
 	}
 
 	[Fact]

@@ -88,9 +88,13 @@ public class RuleTests : GameTest {
 		Snowflake snowflake = (Snowflake) GameObject.Find("SnowFlake").GetComponent(typeof(Snowflake));
 		snowflake.ActivateSnowflake();
 		Run("wait 2");
-		Assert.True(snowflake.transform.position.y < 740);
+		Assert.True(snowflake.transform.position.y < 768);
 		Run("wait 4");
-		Assert.Equal(740, snowflake.transform.position.y);
+		Assert.Equal(800, snowflake.transform.position.y);
 		Assert.Null(GameObject.Find("SnowFlakes"));
+		// From its start above the screen, it falls again when it is next activated.
+		snowflake.ActivateSnowflake();
+		Run("wait 1");
+		Assert.True(snowflake.transform.position.y < 768);
 	}
 }

@@ -79,10 +79,8 @@ public class CronoSetting : MonoBehaviour
 					if(tmpBtnType == Mode.increment)
 					{
 						print("increment");
-						// The check runs before the +300, so the value can overshoot the maximum
-						// by up to 299 s. For example, with a max of 1000 and 900 s, the next step
-						// gives 1200.
-						if(countDownSeconds < MaxCountDownInSec)
+						// A step is taken only if it stays within the maximum.
+						if(countDownSeconds + 300 <= MaxCountDownInSec)
 						{
 							// Each click changes the time by 5 minutes, and both countDownSeconds
 							// and timerTime in Settings are kept in step.
@@ -97,9 +95,8 @@ public class CronoSetting : MonoBehaviour
 					else if(tmpBtnType == Mode.decrease)
 					{	
 						print("decrement");
-						// The same check-before-step rule applies here, so the value can go up to
-						// 299 s below the minimum.
-						if(countDownSeconds > MinCountDownInSec)
+						// The same rule keeps the value within the minimum.
+						if(countDownSeconds - 300 >= MinCountDownInSec)
 						{
 							countDownSeconds = countDownSeconds - 300;
 							dummy = convertTime(countDownSeconds);

@@ -197,6 +197,8 @@ using UnityScript.Lang;
 					// fall between clips.
 					audioToStartTimeCopy = checkSpaceForEvent(audioToStartTime);
 					
+					// With no time left for it, the bonus is dropped.
+					if(audioToStartTimeCopy.length == 0) b_isBonusInGame = false;
 					if(b_isBonusInGame) {
 						UnityEngine.Debug.Log("BONUS SNOWFLAKE");
 						int temp = UnityEngine.Random.Range(0,audioToStartTimeCopy.length);

@@ -32,12 +32,13 @@ public class Snowflake : MonoBehaviour
 				float moveDistance=velocity*Time.deltaTime;
 				transform.position=new Vector3(transform.position.x,transform.position.y-moveDistance,transform.position.z);
 				}
-			// Reset waits until the renderer has been seen once, so an object starting out of view
-			// isn't reset immediately.
+			// Reset waits until the renderer has been seen once since the last reset, so an object
+			// starting out of view isn't reset immediately.
 			if(snowflakeRenderer.isVisible && !b_isRendered){
 						b_isRendered=true;
 			}
 			if(!snowflakeRenderer.isVisible && b_isRendered){
+						b_isRendered=false;
 						b_move=false;
 						transform.position=startPosition;
 						foreach(Transform child in transform){
