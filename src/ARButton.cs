@@ -18,8 +18,6 @@ public class ARButton : MonoBehaviour {
 	void Update()
 	{
 		/**** SETTAGGIO POSIZIONE BOTTONE ****/
-		Vector3 sizeButton = transform.renderer.bounds.size; //Misura bottone
-		Vector3 s = transform.localScale; //Misura bottone con numeri negativi
 		float screenHeight = Screen.height/4 ; //Finestra alta 1/4
 		float halfScreenHeight = screenHeight/2; //Metà di finestra alta 1/4
 		// The camera's own transform x,y are read as a screen point, and line 30 keeps that

@@ -13,8 +13,6 @@ public class ARCheck : MonoBehaviour
 	void Update()
 	{
 		/**** SETTAGGIO POSIZIONE BOTTONE ****/
-		Vector3 sizeButton = transform.renderer.bounds.size;
-		Vector3 s = transform.localScale;
 		float screenHeight = Screen.height/4 ; //Finestra alta 1/4
 		float halfScreenHeight = screenHeight/2; //Metà di finestra alta 1/4
 		// Same placement as ARButton: the button camera's transform holds screen coordinates, so x

@@ -26,9 +26,8 @@ public class AudioRandom : MonoBehaviour {
 	/// </summary>
 	void Update()
 	{
-		bool check = true;
 		b_isPlaying = audioSource.isPlaying;
-		if (!b_isPlaying && b_isActivated == check)
+		if (!b_isPlaying && b_isActivated)
 		{
 			audioPlaneScript.deactivatePlane();
 			b_isActivated = false;
@@ -52,7 +51,7 @@ public class AudioRandom : MonoBehaviour {
 		// An empty chosen array gives Range(0,0)=0, and indexing it then throws.
 		int rNumberOfSound = UnityEngine.Random.Range(0, rSoundArray.Length);
 		
-		audioSource.clip = rSoundArray[rNumberOfSound] as AudioClip;
+		audioSource.clip = rSoundArray[rNumberOfSound];
 		audioSource.Play();	
 		
 		audioPlaneScript.activatePlane(rTypeOfSound);

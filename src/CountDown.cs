@@ -31,8 +31,7 @@ public class CountDown : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{	
-		bool check = true;
-		if(b_timerStarted == check)
+		if(b_timerStarted)
 			countDown3DTextComp.text = settingsScript.textTime; // Abilita il cronometro del Countdown
 	}
 }

@@ -44,9 +44,7 @@ public class CronoSetting : MonoBehaviour
 		countDownMeshRendererComp.material.color = new Color(settingsScript.countDownColor[0], settingsScript.countDownColor[1], settingsScript.countDownColor[2]); //Ciclo per colorare le frecce del Countdown con i valori IP-0-SP-255-P
 		
 		countDownSeconds = settingsScript.countDownSeconds;
-		string strTime  = convertTime(countDownSeconds);
-		
-		countDown3DTextComp.text = strTime;
+		countDown3DTextComp.text = convertTime(countDownSeconds);
 		// The marker component is added here, so the raycast in Update only recognises these two
 		// objects.
 		CronoButton settingBtnIncrement = ButtonIncrement.button.AddComponent("CronoButton") as CronoButton;
@@ -71,7 +69,6 @@ public class CronoSetting : MonoBehaviour
 		  	if(Physics.Raycast (ray, out hit))
 		  	{
 				GameObject hitButton = hit.transform.gameObject;
-				System.Object dummy = null;
 				CronoButton cronoBtn = (CronoButton) hit.collider.GetComponent(typeof(CronoButton));
 				if(cronoBtn)
 				{
@@ -87,8 +84,7 @@ public class CronoSetting : MonoBehaviour
 							countDownSeconds = countDownSeconds + 300;								
 							settingsScript.countDownSeconds = countDownSeconds;
 							settingsScript.timerTime = countDownSeconds;
-							dummy = convertTime(countDownSeconds);
-							countDown3DTextComp.text = (string)dummy;
+							countDown3DTextComp.text = convertTime(countDownSeconds);
 							audioSource.Play();
 						}
 					}
@@ -99,10 +95,9 @@ public class CronoSetting : MonoBehaviour
 						if(countDownSeconds - 300 >= MinCountDownInSec)
 						{
 							countDownSeconds = countDownSeconds - 300;
-							dummy = convertTime(countDownSeconds);
 							settingsScript.countDownSeconds = countDownSeconds;
 							settingsScript.timerTime = countDownSeconds;
-							countDown3DTextComp.text = (string)dummy;
+							countDown3DTextComp.text = convertTime(countDownSeconds);
 							audioSource.Play();
 						}
 					}	

@@ -98,7 +98,6 @@ public class Loading : MonoBehaviour {
 	// Funzione principale per tutta 
 	void Update () 
 	{
-		bool check = true;
 		string loadedLevelName = Application.loadedLevelName;
 
 		Debug.Log(loadedLevelName);
@@ -107,8 +106,7 @@ public class Loading : MonoBehaviour {
 		if (loadedLevelName != loadingScene && loadedLevelName != levelName)
 		{
 			Debug.Log("Distruggo");
-			GameObject TempKill = this.gameObject;
-			Destroy(TempKill);
+			Destroy(this.gameObject);
 		}
 
 		/***** SECONDI PER IL CARICAMENTO DELLA SCENA *****/
@@ -129,7 +127,7 @@ public class Loading : MonoBehaviour {
 	
 		/**** Attivazione delle componenenti indispensabili per il caricamento delo gioco ***/
 		
-		if (b_AsyncLevelLoaded == check &&  b_MinTimeElapsed == check)
+		if (b_AsyncLevelLoaded &&  b_MinTimeElapsed)
 		{	
 			// The scene switches only once both the load and the minimum wait have finished.
 			async.allowSceneActivation = true;					
@@ -144,17 +142,17 @@ public class Loading : MonoBehaviour {
 				float tickBarForTracker = (2f/ARtrackerGO.Length);
 				for (int i = 0; i < ARtrackerGO.Length; i++)
 				{
-					ARtrackerGO[i].gameObject.SetActive(true);
+					ARtrackerGO[i].SetActive(true);
 					progressBarStatus = progressBarStatus + tickBarForTracker;
 					progressBarScript.lerpingValue = Mathf.Clamp(progressBarStatus, 0, 1);
 				}
 				
-				GameObject ARCamera = ARGameObjectScript.ARCamera.gameObject;
-				ARGameObjectScript.ARCamera.gameObject.SetActive(true);
+				GameObject ARCamera = ARGameObjectScript.ARCamera;
+				ARCamera.SetActive(true);
 				
 				// This looks for a child named "Frozen". FrozenPlane stays null if none exists,
 				// and line 634 would then throw.
-				Component[] tmpComps = ARCamera.gameObject.GetComponentsInChildren(typeof(Transform));
+				Component[] tmpComps = ARCamera.GetComponentsInChildren(typeof(Transform));
 				
 				foreach(Transform c in tmpComps)
 				{
@@ -172,7 +170,7 @@ public class Loading : MonoBehaviour {
 				{
 					this.gameObject.SetActive(false);
 					FrozenPlane.SetActive(true);
-					DestroyGameObject(this.gameObject, ARGameObjectScript.ARCamera.gameObject, ARGameObjectScript.ARButton.gameObject); //Funzione che disattiva l'oggetto scena di loadingscene e i vari addendemte che non servono più
+					DestroyGameObject(this.gameObject, ARCamera, ARGameObjectScript.ARButton); //Funzione che disattiva l'oggetto scena di loadingscene e i vari addendemte che non servono più
 				}
 			} 
 		}

@@ -28,7 +28,6 @@ public class PauseButton : MonoBehaviour
 	
 	void OnMouseDown() //Funzione di click sul pulsante di pausa
 	{
-		bool check = true;
 		// Settings is looked up on every click, so the object named "Settings" must exist in the
 		// current scene.
 		GameObject Setting = GameObject.Find("Settings");
@@ -45,7 +44,7 @@ public class PauseButton : MonoBehaviour
 		
 			transform.renderer.material = startMaterial; //Richiamo il materiale settato del pulsante di pausa
 		}
-		else if (b_isPaused == check) //Se invece il pulsante di pausa è True viene eseguito l'if
+		else if (b_isPaused) //Se invece il pulsante di pausa è True viene eseguito l'if
 		{
 			audioSource.Play();
 			settingsScript.resumeTimer(); //richiamo la funzione in Settings che indica il pulsante di play

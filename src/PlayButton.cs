@@ -18,7 +18,7 @@ public class PlayButton: MonoBehaviour {
 
 	public virtual  void  Start (){
 		activate = PlayerPrefs.GetInt("Activated");
-		audioSource = ((AudioSource)(this.transform.gameObject.AddComponent("AudioSource")));
+		audioSource = ((AudioSource)(gameObject.AddComponent("AudioSource")));
 		audioSource.clip = ButtonAudioName;
 	}
 
@@ -39,7 +39,7 @@ public class PlayButton: MonoBehaviour {
 	}
 	public virtual IEnumerator Play( System.Object file ) {
 		// Converts non-string arguments to a string so the movie call always receives a file name.
-		if( ((System.Object)(file)).GetType() != typeof(String) ) { file = System.Convert.ChangeType( file, typeof(String) ); };
-		yield return Handheld.PlayFullScreenMovie( ((System.Object)(file)) as String, Color.black, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.AspectFit );
+		if( file.GetType() != typeof(String) ) { file = System.Convert.ChangeType( file, typeof(String) ); };
+		yield return Handheld.PlayFullScreenMovie( file as String, Color.black, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.AspectFit );
 	}
 }

@@ -26,7 +26,7 @@ public class PlayerSetting: MonoBehaviour {
 			playerButton.PlayerNumber = player[i].playerNumber;
 			playerButton.TimeForPlayers = player[i].timeForPlayers;
 		}
-		audioSource = ((AudioSource)(this.transform.gameObject.AddComponent("AudioSource")));
+		audioSource = ((AudioSource)(gameObject.AddComponent("AudioSource")));
 		audioSource.clip = ButtonAudioName;
 	}
 	

@@ -91,7 +91,7 @@ using UnityScript.Lang;
 				Screen.sleepTimeout = (-1);
 	            b_isCountDownActive = false;
 		    	b_isCountDownPaused = false;
-				audioRandomComponent = ((AudioRandom)(this.transform.gameObject.GetComponent(typeof(AudioRandom))));
+				audioRandomComponent = ((AudioRandom)(gameObject.GetComponent(typeof(AudioRandom))));
 	        }
 
 	        public virtual  void  Update (){
@@ -192,22 +192,21 @@ using UnityScript.Lang;
 					}
 
 
-					UnityScript.Lang.Array audioToStartTimeCopy = new UnityScript.Lang.Array();
 					// Freeze times are chosen from the gaps between audio start times, so they
 					// fall between clips.
-					audioToStartTimeCopy = checkSpaceForEvent(audioToStartTime);
+					UnityScript.Lang.Array eventTimes = checkSpaceForEvent(audioToStartTime);
 					
 					// With no time left for it, the bonus is dropped.
-					if(audioToStartTimeCopy.length == 0) b_isBonusInGame = false;
+					if(eventTimes.length == 0) b_isBonusInGame = false;
 					if(b_isBonusInGame) {
 						UnityEngine.Debug.Log("BONUS SNOWFLAKE");
-						int temp = UnityEngine.Random.Range(0,audioToStartTimeCopy.length);
-						snowFlakeBonus = ((int)(audioToStartTimeCopy[temp]));
+						int temp = UnityEngine.Random.Range(0,eventTimes.length);
+						snowFlakeBonus = ((int)(eventTimes[temp]));
 						UnityEngine.Debug.Log("Snowflake start at: " + snowFlakeBonus);
 						// Removing the bonus time keeps it from also triggering a freeze.
-						audioToStartTimeCopy.RemoveAt(temp);
+						eventTimes.RemoveAt(temp);
 					}
-					eventToStartTime = audioToStartTimeCopy;
+					eventToStartTime = eventTimes;
 
 					UnityEngine.Debug.Log("Num Space: " + eventToStartTime.length);
 					for(int i = 0; i < eventToStartTime.length; i++) {
@@ -325,21 +324,20 @@ using UnityScript.Lang;
 			public virtual UnityScript.Lang.Array checkSpaceForEvent(UnityScript.Lang.Array audioArray){
 				UnityScript.Lang.Array resultArrayList = new UnityScript.Lang.Array();
 				UnityScript.Lang.Array emptySpace = new UnityScript.Lang.Array();
-				UnityScript.Lang.Array audioToStartTime = audioArray;	
 
-				EventRandomStart[] eventStatus = new EventRandomStart[audioToStartTime.length];
+				EventRandomStart[] eventStatus = new EventRandomStart[audioArray.length];
 
 				// Slot 0 is never filled; gaps are stored from index 1.
 				int pointerEvent = 1;
-				for(int i = 0; i < audioToStartTime.length;i++) {
+				for(int i = 0; i < audioArray.length;i++) {
 					int deltaT = 0;
-					if(i < audioToStartTime.length-1) {
-						int nextTimeInt = ((int)audioToStartTime[i+1]);
-						int actualTimeInt = ((int)audioToStartTime[i]);
+					if(i < audioArray.length-1) {
+						int nextTimeInt = ((int)audioArray[i+1]);
+						int actualTimeInt = ((int)audioArray[i]);
 						deltaT = nextTimeInt - actualTimeInt;
 						eventStatus[pointerEvent] = new EventRandomStart();
-						eventStatus[pointerEvent].beforeAudio = ((int)actualTimeInt);
-						eventStatus[pointerEvent].nextAudio = ((int)nextTimeInt);
+						eventStatus[pointerEvent].beforeAudio = actualTimeInt;
+						eventStatus[pointerEvent].nextAudio = nextTimeInt;
 						eventStatus[pointerEvent].deltaT = deltaT;
 						pointerEvent++;
 					}
@@ -355,7 +353,6 @@ using UnityScript.Lang;
 				int newPointer = 0;
 				for(int i = 1; i< eventStatus.Length; i++) {
 					if(eventStatus[i].deltaT > 140) {
-						goodEventSpace[newPointer] = new EventRandomStart();
 						goodEventSpace[newPointer] = eventStatus[i];
 						newPointer++;
 					}

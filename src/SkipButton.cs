@@ -15,7 +15,7 @@ public class SkipButton: MonoBehaviour {
 
 	public virtual  void  Start (){
 		activate = PlayerPrefs.GetInt("Activated");
-		audioSource = ((AudioSource)(this.transform.gameObject.AddComponent("AudioSource")));
+		audioSource = ((AudioSource)(gameObject.AddComponent("AudioSource")));
 		audioSource.clip = ButtonAudioName;
 	}
 

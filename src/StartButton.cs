@@ -12,7 +12,7 @@ public class StartButton: MonoBehaviour {
 	private AudioSource audioSource;
 
 	public virtual  void  Start (){
-		audioSource = ((AudioSource)(this.transform.gameObject.AddComponent("AudioSource")));
+		audioSource = ((AudioSource)(gameObject.AddComponent("AudioSource")));
 		audioSource.clip = ButtonAudioName;
 	}
 	

@@ -14,7 +14,7 @@ public class WinButton: MonoBehaviour {
 	private Settings settingsScript;
 
 	public virtual  void  Start (){
-		audioSource = ((AudioSource)(this.transform.gameObject.AddComponent("AudioSource")));
+		audioSource = ((AudioSource)(gameObject.AddComponent("AudioSource")));
 		audioSource.clip = ButtonAudioName;
 		GameObject go = GameObject.Find("Settings");
 		settingsScript = ((Settings)(go.GetComponent(typeof(Settings))));
