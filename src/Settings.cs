@@ -88,7 +88,7 @@ using UnityScript.Lang;
 			
 	        public virtual  void  Start (){
 				// Keeps the screen from sleeping during a long countdown.
-				Screen.sleepTimeout = (-1);
+				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	            b_isCountDownActive = false;
 		    	b_isCountDownPaused = false;
 				audioRandomComponent = ((AudioRandom)(gameObject.GetComponent(typeof(AudioRandom))));
