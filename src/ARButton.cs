@@ -20,7 +20,7 @@ public class ARButton : MonoBehaviour {
 		/**** SETTAGGIO POSIZIONE BOTTONE ****/
 		float screenHeight = Screen.height/4 ; //Finestra alta 1/4
 		float halfScreenHeight = screenHeight/2; //Metà di finestra alta 1/4
-		// The camera's own transform x,y are read as a screen point, and line 30 keeps that
+		// The camera's own transform x,y are read as a screen point, and the last line keeps that
 		// transform at screen coordinates, so the button sits one unit past the near plane.
 		transform.position = ButtonCamera.camera.ScreenToWorldPoint(new Vector3(ButtonCamera.transform.position.x, ButtonCamera.transform.position.y, ButtonCamera.camera.nearClipPlane + 1 )); //Setto posizione bottone
 		// This runs after the button is placed, so the position set here takes effect on the next

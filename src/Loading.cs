@@ -151,7 +151,7 @@ public class Loading : MonoBehaviour {
 				ARCamera.SetActive(true);
 				
 				// This looks for a child named "Frozen". FrozenPlane stays null if none exists,
-				// and line 634 would then throw.
+				// and FrozenPlane.SetActive(true) below would then throw.
 				Component[] tmpComps = ARCamera.GetComponentsInChildren(typeof(Transform));
 				
 				foreach(Transform c in tmpComps)

@@ -230,8 +230,8 @@ using UnityScript.Lang;
 						int tempEvent = ((int)(eventToStartTime[i]));
 						if(restSeconds == tempEvent && tempEvent != -1 && scene=="Crono") {
 							UnityEngine.Debug.Log("FREEZE");
-							GameObject frot = GameObject.Find("Frozen");
-							Frozen frozenScript = ((Frozen)(frot.GetComponent(typeof(Frozen))));
+							GameObject frozen = GameObject.Find("Frozen");
+							Frozen frozenScript = ((Frozen)(frozen.GetComponent(typeof(Frozen))));
 							frozenScript.startFrost();
 							// -1 marks a freeze as used so it fires only once.
 							eventToStartTime[i] = -1;
